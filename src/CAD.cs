@@ -1,0 +1,129 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+using Microsoft.Win32;
+using Autodesk.AutoCAD.Runtime;
+using Autodesk.AutoCAD.ApplicationServices;
+
+namespace PrinoTra
+{
+    public class CAD
+    {
+        [DllImport("user32", EntryPoint = "SetFocus", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+        public static extern IntPtr SetFocus(IntPtr hwnd);
+
+        public static double GetScale()
+        {
+            int num = checked((int)Math.Round(Conversion.Val(Interaction.GetSetting("示例CAD工具箱", "_DrawScale", "_DrawScale", "100"))));
+            double result;
+            if (num != 0)
+            {
+                result = num / 100d;
+            }
+            else
+            {
+                result = 1.0;
+            }
+            return result;
+        }
+
+        public static void Cmd(string Cmd)
+        {
+            SetFocus(Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Window.Handle);
+            Autodesk.AutoCAD.ApplicationServices.Document document = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.GetDocument(Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase);
+            document.Editor.WriteMessage("\r\n命令:" + Cmd + "\r\n");
+            document.SendStringToExecute(Cmd + " ", false, false, true);
+        }
+
+        public static void AutoNetLoad(string AppPath, string AppName, int LoadCtrls, params string[] CMDs)
+        {
+            if (Strings.StrComp(Strings.LCase(Strings.Left(AppPath, 8)), "file:///", CompareMethod.Binary) == 0)
+            {
+                AppPath = Strings.Mid(AppPath, 9);
+            }
+            string CADRegPath = CAD.GetCADRegPath();
+            RegistryKey reg = Registry.LocalMachine;
+            RegistryKey regkey, key2;
+            regkey = reg.OpenSubKey(CADRegPath, true);
+            if (regkey != null)
+            {
+                regkey.CreateSubKey(AppName);
+                key2 = reg.OpenSubKey(CADRegPath + AppName, true);
+                key2.SetValue("loader", AppPath);
+                key2.SetValue("LoadCtrls", LoadCtrls);
+                key2.SetValue("MANAGED", 1);
+                key2.SetValue("DESCRIPTION", AppName);
+                if (LoadCtrls == 4)
+                {
+                    key2.CreateSubKey("Commands");
+                    RegistryKey subkey = reg.OpenSubKey(CADRegPath + AppName + "\\Commands", true);
+                    foreach (string c in CMDs)
+                    {
+                        subkey.SetValue(Conversions.ToString(c), RuntimeHelpers.GetObjectValue(c));
+                    }
+                }
+            }
+            int error = Information.Err().Number;
+            if (error > 0)
+            {
+                Interaction.MsgBox("添加失败", MsgBoxStyle.OkOnly, null);
+            }
+        }
+
+        public static string GetCADRegPath()
+        {
+            string Ver = Autodesk.AutoCAD.ApplicationServices.Application.Version.ToString().Substring(0, 4);
+            string result = "";
+            string left = Ver;
+            if (Operators.CompareString(left, "16.2", false) == 0)
+            {
+                result = @"SOFTWARE\Autodesk\AutoCAD\R16.2\ACAD-4001:804\Applications\";
+            }
+            else if (Operators.CompareString(left, "17.0", false) == 0)
+            {
+                result = @"SOFTWARE\Autodesk\AutoCAD\R17.0\ACAD-5001:804\Applications\";
+            }
+            else if (Operators.CompareString(left, "17.1", false) == 0)
+            {
+                result = @"SOFTWARE\Autodesk\AutoCAD\R17.1\ACAD-6001:804\Applications\";
+            }
+            else if (Operators.CompareString(left, "17.2", false) == 0)
+            {
+                result = @"SOFTWARE\Autodesk\AutoCAD\R17.2\ACAD-7001:804\Applications\";
+            }
+            else if (Operators.CompareString(left, "18.0", false) == 0)
+            {
+                result = @"SOFTWARE\Autodesk\AutoCAD\R18.0\ACAD-8001:804\Applications\";
+            }
+            else if (Operators.CompareString(left, "18.1", false) == 0)
+            {
+                result = @"SOFTWARE\Autodesk\AutoCAD\R18.1\ACAD-9001:804\Applications\";
+            }
+            else if (Operators.CompareString(left, "18.2", false) == 0)
+            {
+                result = @"SOFTWARE\Autodesk\AutoCAD\R18.2\ACAD-A001:804\Applications\";
+            }
+            else if (Operators.CompareString(left, "19.0", false) == 0)
+            {
+                result = @"SOFTWARE\Autodesk\AutoCAD\R19.0\ACAD-B001:804\Applications\";
+            }
+            else if (Operators.CompareString(left, "19.1", false) == 0)
+            {
+                result = @"SOFTWARE\Autodesk\AutoCAD\R19.1\ACAD-D001:804\Applications\";
+            }
+            else if (Operators.CompareString(left, "20.0", false) == 0)
+            {
+                result = @"SOFTWARE\Autodesk\AutoCAD\R20.0\ACAD-E001:804\Applications\";
+            }
+            else if (Operators.CompareString(left, "20.1", false) == 0)
+            {
+                result = @"SOFTWARE\Autodesk\AutoCAD\R20.1\ACAD-F001:804\Applications\";
+            }
+            return result;
+        }
+    }
+}
