@@ -378,17 +378,17 @@ namespace PrinoTra
 
         /// <summary>
         /// Builds a fixed yyMMddHHmmss stamp, e.g. 2015-03-07 09:05:01 gives "150307090501". Now is
-        /// read separately for each field, so a tick that falls between the reads can mix two
-        /// moments.
+        /// read once, so all fields come from the same moment.
         /// </summary>
         public static string Time2String2()
         {
-            string result = DateTime.Now.Year.ToString().Substring(2, 2);
-            result += string.Format("{0:00}", DateTime.Now.Month);
-            result += string.Format("{0:00}", DateTime.Now.Day);
-            result += string.Format("{0:00}", DateTime.Now.Hour);
-            result += string.Format("{0:00}", DateTime.Now.Minute);
-            return result + string.Format("{0:00}", DateTime.Now.Second);
+            DateTime now = DateTime.Now;
+            string result = now.Year.ToString().Substring(2, 2);
+            result += string.Format("{0:00}", now.Month);
+            result += string.Format("{0:00}", now.Day);
+            result += string.Format("{0:00}", now.Hour);
+            result += string.Format("{0:00}", now.Minute);
+            return result + string.Format("{0:00}", now.Second);
         }
 
         /// <summary>
@@ -454,16 +454,15 @@ namespace PrinoTra
         public static string GetFilePath(string FileName)
         {
             short position = checked((short)Strings.InStrRev(FileName, "/", -1, CompareMethod.Binary));
-            // The positions of the last "/" and the last "\" are added together. This gives the
-            // separator position only when the path uses just one kind of separator.
-            position = checked((short)(position + Strings.InStrRev(FileName, "\\", -1, CompareMethod.Binary)));
+            // The later of the last "/" and the last "\" ends the folder part.
+            position = Math.Max(position, checked((short)Strings.InStrRev(FileName, "\\", -1, CompareMethod.Binary)));
             return FileName.Substring(0, checked(position - 1));
         }
 
         public static string GetFileName(string FileName)
         {
             short position = checked((short)Strings.InStrRev(FileName, "/", -1, CompareMethod.Binary));
-            position = checked((short)(position + Strings.InStrRev(FileName, "\\", -1, CompareMethod.Binary)));
+            position = Math.Max(position, checked((short)Strings.InStrRev(FileName, "\\", -1, CompareMethod.Binary)));
             return FileName.Substring(position);
         }
 
