@@ -24,16 +24,12 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
     public class DocumentCollection
     {
-        private readonly List<Document> documents = new List<Document> { new Document() };
+        public Document MdiActiveDocument { get; } = new Document();
 
-        public Document MdiActiveDocument
-        {
-            get { return documents[0]; }
-        }
-
+        /// <summary>The open document that holds db, or null.</summary>
         public Document GetDocument(Database db)
         {
-            return documents.Find(d => d.Database == db);
+            return MdiActiveDocument.Database == db ? MdiActiveDocument : null;
         }
     }
 
