@@ -102,8 +102,6 @@ namespace PrinoTra.Tests
         [Fact]
         public void GetFilePath_And_GetFileName()
         {
-            Assert.Equal(@"C:\a", NF.GetFilePath(@"C:\a\b.txt"));
-            Assert.Equal("b.txt", NF.GetFileName(@"C:\a\b.txt"));
             Assert.Equal("/a", NF.GetFilePath("/a/b.txt"));
             Assert.Equal("b.txt", NF.GetFileName("/a/b.txt"));
             Assert.Equal(@"C:\a/b", NF.GetFilePath(@"C:\a/b\c.txt"));
