@@ -45,33 +45,45 @@ namespace PrinoTra
             {
                 AppPath = Strings.Mid(AppPath, 9);
             }
-            string CADRegPath = CAD.GetCADRegPath();
-            RegistryKey reg = Registry.LocalMachine;
-            RegistryKey regkey, key2;
-            regkey = reg.OpenSubKey(CADRegPath, true);
-            if (regkey != null)
+            try
             {
-                regkey.CreateSubKey(AppName);
-                key2 = reg.OpenSubKey(CADRegPath + AppName, true);
-                key2.SetValue("loader", AppPath);
-                key2.SetValue("LoadCtrls", LoadCtrls);
-                key2.SetValue("MANAGED", 1);
-                key2.SetValue("DESCRIPTION", AppName);
-                if (LoadCtrls == 4)
+                string CADRegPath = CAD.GetCADRegPath();
+                RegistryKey reg = Registry.LocalMachine;
+                RegistryKey regkey, key2;
+                // An unlisted release gives an empty path, which would open the hive's root itself.
+                regkey = Operators.CompareString(CADRegPath, "", false) == 0 ? null : reg.OpenSubKey(CADRegPath, true);
+                if (regkey != null)
                 {
-                    key2.CreateSubKey("Commands");
-                    RegistryKey subkey = reg.OpenSubKey(CADRegPath + AppName + "\\Commands", true);
-                    foreach (string c in CMDs)
+                    regkey.CreateSubKey(AppName).Close();
+                    key2 = reg.OpenSubKey(CADRegPath + AppName, true);
+                    key2.SetValue("loader", AppPath);
+                    key2.SetValue("LoadCtrls", LoadCtrls);
+                    key2.SetValue("MANAGED", 1);
+                    key2.SetValue("DESCRIPTION", AppName);
+                    if (LoadCtrls == 4)
                     {
-                        subkey.SetValue(Conversions.ToString(c), RuntimeHelpers.GetObjectValue(c));
+                        key2.CreateSubKey("Commands").Close();
+                        RegistryKey subkey = reg.OpenSubKey(CADRegPath + AppName + "\\Commands", true);
+                        foreach (string c in CMDs)
+                        {
+                            subkey.SetValue(Conversions.ToString(c), RuntimeHelpers.GetObjectValue(c));
+                        }
+                        subkey.Close();
                     }
+                    key2.Close();
+                    regkey.Close();
                 }
+            }
+            catch (System.Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
             }
             int error = Information.Err().Number;
             if (error > 0)
             {
                 Interaction.MsgBox("添加失败", MsgBoxStyle.OkOnly, null);
             }
+            ProjectData.ClearProjectError();
         }
 
         public static string GetCADRegPath()

@@ -52,6 +52,10 @@ namespace PrinoTra.Tests
             {
                 CAD.AutoNetLoad("file:///C:/Plugins/Tool.dll", "Tool", 4, "TOOLCMD");
                 Assert.Null(Registry.LocalMachine.OpenSubKey(path + "Tool"));
+                Application.Version = new Version(21, 0);
+                CAD.AutoNetLoad("file:///C:/Plugins/Tool.dll", "Tool", 2);
+                Assert.Null(Registry.LocalMachine.OpenSubKey("Tool"));
+                Application.Version = new Version(17, 0);
 
                 added = InstalledAutoCAD.Seed(path);
                 CAD.AutoNetLoad("file:///C:/Plugins/Tool.dll", "Tool", 4, "TOOLCMD");
@@ -67,6 +71,7 @@ namespace PrinoTra.Tests
             finally
             {
                 Application.Version = new Version(18, 0);
+                Registry.LocalMachine.DeleteSubKeyTree("Tool", false);
                 if (added != null)
                 {
                     Registry.LocalMachine.DeleteSubKeyTree(added);
