@@ -60,6 +60,7 @@ namespace PrinoTra
 				if (registryKey != null)
 				{
 					result = registryKey.GetValue("Location").ToString();
+					registryKey.Close();
 				}
 				else
 				{
@@ -146,6 +147,7 @@ namespace PrinoTra
             // Len is re-read after each cut, so the scan always restarts at position 1 of the
             // shortened string; S is always non-empty here because div was appended.
             length = checked((short)Len(S));
+            Arr = new string[0];
             while (i <= length)
             {
                 if (Operators.CompareString(Mid(S, i, 1), div, false) == 0)
@@ -449,14 +451,15 @@ namespace PrinoTra
         }
 
         /// <summary>
-        /// Returns the folder part without the trailing separator, e.g. "C:\a\b.txt" gives "C:\a".
+        /// Returns the folder part without the trailing separator, e.g. "C:\a\b.txt" gives "C:\a",
+        /// and "" for a name without a folder.
         /// </summary>
         public static string GetFilePath(string FileName)
         {
             short position = checked((short)Strings.InStrRev(FileName, "/", -1, CompareMethod.Binary));
             // The later of the last "/" and the last "\" ends the folder part.
             position = Math.Max(position, checked((short)Strings.InStrRev(FileName, "\\", -1, CompareMethod.Binary)));
-            return FileName.Substring(0, checked(position - 1));
+            return FileName.Substring(0, Math.Max(position - 1, 0));
         }
 
         public static string GetFileName(string FileName)

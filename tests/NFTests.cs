@@ -106,6 +106,7 @@ namespace PrinoTra.Tests
             Assert.Equal("b.txt", NF.GetFileName("/a/b.txt"));
             Assert.Equal(@"C:\a/b", NF.GetFilePath(@"C:\a/b\c.txt"));
             Assert.Equal("c.txt", NF.GetFileName(@"C:\a/b\c.txt"));
+            Assert.Equal("", NF.GetFilePath("b.txt"));
         }
 
         [Fact]
