@@ -1,12 +1,8 @@
 using System;
-using System.ComponentModel;
-using System.Windows.Forms;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.Win32;
-using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.ApplicationServices;
 
 namespace PrinoTra
@@ -18,11 +14,11 @@ namespace PrinoTra
 
         public static double GetScale()
         {
-            int num = checked((int)Math.Round(Conversion.Val(Interaction.GetSetting("示例CAD工具箱", "_DrawScale", "_DrawScale", "100"))));
+            int drawScale = checked((int)Math.Round(Conversion.Val(Interaction.GetSetting("示例CAD工具箱", "_DrawScale", "_DrawScale", "100"))));
             double result;
-            if (num != 0)
+            if (drawScale != 0)
             {
-                result = num / 100d;
+                result = drawScale / 100d;
             }
             else
             {
@@ -49,37 +45,36 @@ namespace PrinoTra
             {
                 string CADRegPath = CAD.GetCADRegPath();
                 RegistryKey reg = Registry.LocalMachine;
-                RegistryKey regkey, key2;
+                RegistryKey regkey, appKey;
                 // An unlisted release gives an empty path, which would open the hive's root itself.
                 regkey = Operators.CompareString(CADRegPath, "", false) == 0 ? null : reg.OpenSubKey(CADRegPath, true);
                 if (regkey != null)
                 {
                     regkey.CreateSubKey(AppName).Close();
-                    key2 = reg.OpenSubKey(CADRegPath + AppName, true);
-                    key2.SetValue("loader", AppPath);
-                    key2.SetValue("LoadCtrls", LoadCtrls);
-                    key2.SetValue("MANAGED", 1);
-                    key2.SetValue("DESCRIPTION", AppName);
+                    appKey = reg.OpenSubKey(CADRegPath + AppName, true);
+                    appKey.SetValue("loader", AppPath);
+                    appKey.SetValue("LoadCtrls", LoadCtrls);
+                    appKey.SetValue("MANAGED", 1);
+                    appKey.SetValue("DESCRIPTION", AppName);
                     if (LoadCtrls == 4)
                     {
-                        key2.CreateSubKey("Commands").Close();
+                        appKey.CreateSubKey("Commands").Close();
                         RegistryKey subkey = reg.OpenSubKey(CADRegPath + AppName + "\\Commands", true);
                         foreach (string c in CMDs)
                         {
-                            subkey.SetValue(Conversions.ToString(c), RuntimeHelpers.GetObjectValue(c));
+                            subkey.SetValue(c, c);
                         }
                         subkey.Close();
                     }
-                    key2.Close();
+                    appKey.Close();
                     regkey.Close();
                 }
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
             }
-            int error = Information.Err().Number;
-            if (error > 0)
+            if (Information.Err().Number > 0)
             {
                 Interaction.MsgBox("添加失败", MsgBoxStyle.OkOnly, null);
             }

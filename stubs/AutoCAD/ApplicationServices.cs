@@ -4,14 +4,6 @@ using System;
 using System.Collections.Generic;
 using Autodesk.AutoCAD.DatabaseServices;
 
-namespace Autodesk.AutoCAD.Runtime
-{
-    // CAD.cs only names this namespace; a referenced namespace exists only through a type.
-    internal static class NamespaceHolder
-    {
-    }
-}
-
 namespace Autodesk.AutoCAD.ApplicationServices
 {
     public static class Application
