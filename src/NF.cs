@@ -202,7 +202,6 @@ namespace PrinoTra
         /// </summary>
         public static short ClearArrayList(ref ArrayList ArrList)
         {
-            short result = 0;
             ArrayList distinctList = new ArrayList();
             long last = checked(ArrList.Count - 1);
             for (long i = 0; i <= last; i = checked(i + 1))
@@ -213,12 +212,11 @@ namespace PrinoTra
                 }
             }
             ArrList = distinctList;
-            return result;
+            return 0;
         }
 
         public static bool IsInArrList(object S, ArrayList ArrList)
         {
-            bool result;
             IEnumerator enumerator = null;
             try
             {
@@ -230,8 +228,7 @@ namespace PrinoTra
                     // such as 1 and 1.0, count as the same.
                     if (Operators.ConditionalCompareObjectEqual(item, S, false))
                     {
-                        result = true;
-                        return result;
+                        return true;
                     }
                 }
             }
@@ -242,8 +239,7 @@ namespace PrinoTra
                     (enumerator as IDisposable).Dispose();
                 }
             }
-            result = false;
-            return result;
+            return false;
         }
 
         /// <summary>
@@ -481,7 +477,7 @@ namespace PrinoTra
             System.IO.StreamWriter streamWriter = Microsoft.VisualBasic.FileIO.FileSystem.OpenTextFileWriter(FilePath, false);
             checked
             {
-                for (long i = 0; i <= (long)(TxtList.Count - 1); i += 1L)
+                for (long i = 0; i <= TxtList.Count - 1; i += 1L)
                 {
                     streamWriter.WriteLine(RuntimeHelpers.GetObjectValue(TxtList[(int)i]));
                 }
@@ -492,7 +488,6 @@ namespace PrinoTra
 
         public static short ReadTxtFile(string FileName, ref ArrayList TxtArray)
         {
-            short result = 0;
             System.IO.StreamReader streamReader = new System.IO.StreamReader(FileName);
             string line = "";
             ArrayList arrayList = new ArrayList();
@@ -507,7 +502,7 @@ namespace PrinoTra
             while (line != null);
             streamReader.Close();
             TxtArray = arrayList;
-            return result;
+            return 0;
         }
 
         public static ArrayList ReadTxtFileCode936(string FileName)
@@ -532,7 +527,6 @@ namespace PrinoTra
 
         public static short ReplaceStrInFile(string FileName, string Str1, string Str2)
         {
-            short result = 0;
             // A missing file is skipped without error, and the result is always 0.
             if (System.IO.File.Exists(FileName))
             {
@@ -540,7 +534,7 @@ namespace PrinoTra
                 content = Replace(content, Str1, Str2, 1, -1, CompareMethod.Binary);
                 System.IO.File.WriteAllText(FileName, content);
             }
-            return result;
+            return 0;
         }
 
         public static ArrayList GetFLoderFilesList(string FloderPath)
